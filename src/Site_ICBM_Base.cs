@@ -30,8 +30,7 @@ namespace Rimatomics
             List<Thing> things = Map.listerThings.ThingsOfDef(type);
             foreach (Thing thing in things)
             {
-                IntVec3 targetCell = DropCellFinder.RandomDropSpot(targetMap);
-                new GlobalTargetInfo(targetCell, targetMap, false);
+                GenMissileWo(DubDef.ICBMfissionWorldDef, targetMap, 1);
             }
         }
         public void GenMissileWo(WorldObjectDef type, Map map, int no)

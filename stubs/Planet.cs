@@ -24,7 +24,6 @@ public class MapParent : WorldObject
 }
 
 public class Site : MapParent { }
-public record struct GlobalTargetInfo(IntVec3 Cell, Map Map, bool AllowNullMap);
 public class WorldComponent { }
 public static class WorldRendererUtility { public static bool WorldRenderedNow; }
 

@@ -15,5 +15,10 @@ public class ExampleTests
 
 	[Theory]
 	[InlineData("Launcher white: True")]
+	[InlineData("Base launchers: 1, the base's: True")]
+	[InlineData("Resolves beside one: False")]
+	[InlineData("Missiles: 3 unvisited, 1 visited")]
+	[InlineData("Missiles after flight: 0")]
+	[InlineData("Loaded: 3 missiles, countdown 7525")]
 	public void PrintsTheJobsResult(string line) => Assert.Contains(line + "\n", output);
 }
