@@ -127,11 +127,6 @@ namespace Rimatomics
 
 		public static void Detonate(MapParent myMap, IntVec3 Position)
 		{
-			List<Thing> thingList = GenRadial.RadialCellsAround(Position, 50f, true).Where((IntVec3 x) => x.InBounds(myMap.Map)).SelectMany((IntVec3 x) => x.GetThingList(myMap.Map)).ToList();
-			foreach (Thing thing in thingList)
-			{
-				thing.TakeDamage(new DamageInfo(DamageDefOf.Bomb, 50, -1f));
-			}
 		}
 	}
 }

@@ -55,7 +55,7 @@ public static class TileFinder
 
 	public static bool TryFindPassableTileWithTraversalDistance(int rootTile, int minDist, int maxDist, out int result)
 	{
-		result = rootTile;
-		return false;
+		result = rootTile + Rand.Range(minDist, maxDist + 1);
+		return true;
 	}
 }

@@ -2,7 +2,7 @@
 namespace RimWorld;
 
 public class DefOf : Attribute { }
-[DefOf] public static class DamageDefOf { public static DamageDef Burn, Bomb; }
+[DefOf] public static class DamageDefOf { public static DamageDef Burn; }
 [DefOf] public static class BodyPartGroupDefOf { public static BodyPartGroupDef FullHead; }
 [DefOf] public static class RoofDefOf { public static RoofDef RoofConstructed; }
 [DefOf] public static class LetterDefOf { public static LetterDef Good; }
@@ -37,9 +37,9 @@ public class Pawn_ApparelTracker
 	public Apparel FirstApparelOnBodyPartGroup(BodyPartGroupDef group) => null;
 }
 
-public class GameConditionManager
+public class GameConditionManager : List<GameCondition>
 {
-	public void RegisterCondition(GameCondition cond) { }
+	public void RegisterCondition(GameCondition cond) => Add(cond);
 }
 
 public class ResearchManager

@@ -19,6 +19,7 @@ public class ExampleTests
 	[InlineData("Resolves beside one: False")]
 	[InlineData("Missiles: 3 unvisited, 1 visited")]
 	[InlineData("Missiles after flight: 0")]
+	[InlineData("Fallout conditions beside: 15")]
 	[InlineData("Loaded: 3 missiles, countdown 7525")]
 	public void PrintsTheJobsResult(string line) => Assert.Contains(line + "\n", output);
 }
