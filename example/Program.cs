@@ -2,11 +2,11 @@ using Rimatomics;
 
 LoadedModManager.LoadMod("Rimatomics");
 Faction player = new(), enemy = new();
-Find.FactionManager.AllFactions.AddRange(new[] { player, enemy });
+Find.FactionManager.AllFactions.AddRange([player, enemy]);
 var siteDef = DefDatabase<WorldObjectDef>.GetNamed("Site_ICBM_Base");
 MapParent home = new() { def = new(), Tile = 10, Faction = player }, below = new() { def = new(), Tile = 11 };
 Site_ICBM_Base visited = new() { def = siteDef, Tile = 20, Faction = enemy }, unvisited = new() { def = siteDef, Tile = 30, Faction = enemy };
-Find.WorldObjects.AddRange(new[] { home, visited, unvisited, below });
+Find.WorldObjects.AddRange([home, visited, unvisited, below]);
 var map = MapGenerator.GenerateMap(new(50, 1, 50), home);
 MapGenerator.GenerateMap(new(1, 1, 1), below);
 
@@ -24,6 +24,7 @@ var missiles = Find.WorldObjects.OfType<WorldObject_Missile>();
 Console.WriteLine($"Missiles: {missiles.Count(m => m.Tile == 30)} unvisited, {missiles.Count(m => m.Tile == 20)} visited");
 Tick(25);
 Console.WriteLine($"Missiles after flight: {missiles.Count()}");
+Nukem.NukemRico(below.Tile, default);
 Console.WriteLine($"Fallout conditions beside: {below.Map.gameConditionManager.Count(c => c.def == DubDef.NuclearFalloutDef)}");
 
 Scribe.mode = LoadSaveMode.Saving;

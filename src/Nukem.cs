@@ -42,7 +42,7 @@ namespace Rimatomics
 			{
 				MapParent myMap = Find.WorldObjects.MapParentAt(tile);
 				
-				if(!myMap.Faction.IsPlayer) // Bomb outpost
+				if(myMap.Faction?.IsPlayer == false) // Bomb outpost
 				{
 					myMap.Faction.AffectGoodwillWith(Faction.OfPlayer, -999f); // Angers faction
 				}

@@ -9,7 +9,7 @@ public class ExampleTests
 	{
 		var writer = new StringWriter();
 		Console.SetOut(writer);
-		Assembly.Load("Example").EntryPoint.Invoke(null, new object[] { null });
+		Assembly.Load("Example").EntryPoint.Invoke(null, [null]);
 		return writer.ToString();
 	}
 
