@@ -52,7 +52,7 @@ namespace Rimatomics
 						usableCount++;
 					}
 				}
-				return (float)usableCount / (float)rect.Area >= 0.6f;
+				return (float)usableCount / rect.Area >= 0.6f;
 			}, map, out var result))
 			{
 				return CellRect.CenteredOn(result, num);

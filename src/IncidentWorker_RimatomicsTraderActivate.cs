@@ -22,7 +22,6 @@ namespace Rimatomics
 
 		public override bool TryExecute(IncidentParms parms)
 		{
-			Map map = (Map)parms.target;
 			Find.ResearchManager.InstantFinish(DubDef.Activate);	
 			Find.LetterStack.ReceiveLetter("RimUnlocked".Translate(), "RimUnlockedDesc".Translate(), LetterDefOf.Good);
 			WorldObject_Sat sat = (WorldObject_Sat)WorldObjectMaker.MakeWorldObject(DubDef.satDef);

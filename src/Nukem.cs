@@ -55,7 +55,7 @@ namespace Rimatomics
 					}
 					else
 					{
-						DubDef.hugeExplosionDistantDef.PlayOneShotOnCamera(null);
+						DubDef.hugeExplosionDistantDef.PlayOneShotOnCamera();
 					}
 
 					LongEventHandler.QueueLongEvent(delegate

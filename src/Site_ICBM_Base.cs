@@ -27,8 +27,7 @@ namespace Rimatomics
 		//Save/load them counts	
 		public void GenMissile(ThingDef type, Map targetMap)
         {
-            List<Thing> things = Map.listerThings.ThingsOfDef(type);
-            foreach (Thing thing in things)
+            foreach (Thing thing in Map.listerThings.ThingsOfDef(type))
             {
                 GenMissileWo(DubDef.ICBMfissionWorldDef, targetMap, 1);
             }
@@ -55,13 +54,11 @@ namespace Rimatomics
 			{
 				if (HasMap)
 				{
-					Map parent = Find.AnyPlayerHomeMap;
-					GenMissile(DubDef.ICBMfissionDef, parent);
+					GenMissile(DubDef.ICBMfissionDef, Find.AnyPlayerHomeMap);
 				}
 				else
 				{
-					Map randomPlayerHomeMap = Find.AnyPlayerHomeMap;
-					GenMissileWo(DubDef.ICBMfissionWorldDef, randomPlayerHomeMap, fissionCount);
+					GenMissileWo(DubDef.ICBMfissionWorldDef, Find.AnyPlayerHomeMap, fissionCount);
 				}
 			}
 		}
