@@ -16,14 +16,14 @@ namespace Rimatomics
 
 		public override void Generate(Map map)
 		{
-			if (!MapGenerator.TryGetVar<CellRect>("RectOfInterest", out var var))
+			if (!MapGenerator.TryGetVar<CellRect>("RectOfInterest", out var rect))
 			{
-				var = FindRandomRectToDefend(map);
+				rect = FindRandomRectToDefend(map);
 			}
 			Faction faction = ((map.ParentFaction != null && map.ParentFaction != Faction.OfPlayer) ? map.ParentFaction : (Find.FactionManager.AllFactions.Where((Faction x) => !x.defeated && x.HostileTo(Faction.OfPlayer) && !x.def.hidden && x.def.techLevel >= TechLevel.Industrial).RandomElementWithFallback(Find.FactionManager.RandomEnemyFaction())));
 			ResolveParams parms = default(ResolveParams);
 			parms.faction = faction;
-			parms.rect = var;
+			parms.rect = rect;
 			BaseGen.globalSettings.map = map;
 			BaseGen.symbolStack.Push("ICBMlauncher", parms);
 			BaseGen.Generate();
@@ -31,7 +31,7 @@ namespace Rimatomics
 
 		private CellRect FindRandomRectToDefend(Map map)
 		{
-			int num = Mathf.Max(Mathf.RoundToInt(Mathf.Min(map.Size.x, map.Size.z) * 0.07f), 1);
+			int radius = Mathf.Max(Mathf.RoundToInt(Mathf.Min(map.Size.x, map.Size.z) * 0.07f), 1);
 			TraverseParms traverseParams = TraverseParms.For(TraverseMode.PassDoors);
 			if (RCellFinder.TryFindRandomCellNearTheCenterOfTheMapWith((IntVec3 x) =>
 			{
@@ -39,7 +39,7 @@ namespace Rimatomics
 				{
 					return false;
 				}
-				CellRect rect = CellRect.CenteredOn(x, num);
+				CellRect rect = CellRect.CenteredOn(x, radius);
 				int usableCount = 0;
 				foreach (IntVec3 c in rect.Cells)
 				{
@@ -55,13 +55,13 @@ namespace Rimatomics
 				return (float)usableCount / rect.Area >= 0.6f;
 			}, map, out var result))
 			{
-				return CellRect.CenteredOn(result, num);
+				return CellRect.CenteredOn(result, radius);
 			}
 			if (RCellFinder.TryFindRandomCellNearTheCenterOfTheMapWith((IntVec3 x) => x.Standable(map), map, out result))
 			{
-				return CellRect.CenteredOn(result, num);
+				return CellRect.CenteredOn(result, radius);
 			}
-			return CellRect.CenteredOn(CellFinder.RandomCell(map), num).ClipInsideMap(map);
+			return CellRect.CenteredOn(CellFinder.RandomCell(map), radius).ClipInsideMap(map);
 		}
 	}
 }
