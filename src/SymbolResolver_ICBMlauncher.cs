@@ -15,27 +15,27 @@ namespace Rimatomics
 			{
 				return false;
 			}
-			int num = 0;
+			int standableCount = 0;
 			CellRect.CellRectIterator iterator = rp.rect.GetIterator();
 			while (!iterator.Done())
 			{
 				if (iterator.Current.Standable(map))
 				{
-					num++;
+					standableCount++;
 				}
 				iterator.MoveNext();
 			}
-			return num >= 2;
+			return standableCount >= 2;
 		}
 
 		public override void Resolve(ResolveParams rp)
 		{
 			Map map = BaseGen.globalSettings.map;
 			Faction faction = rp.faction ?? Find.FactionManager.RandomEnemyFaction();
-			Rot4 value = rp.thingRot ?? Rot4.Random;
+			Rot4 rot = rp.thingRot ?? Rot4.Random;
 			ThingDef newThingDef = DubDef.ICBMfissionDef;
 			IntVec3 loc;
-			if (!TryFindMortarSpawnCell(rp.rect, value, newThingDef, out loc))
+			if (!TryFindMortarSpawnCell(rp.rect, rot, newThingDef, out loc))
 			{
 				return;
 			}
@@ -43,7 +43,7 @@ namespace Rimatomics
 			parms.faction = faction;
 			parms.singleThingDef = newThingDef;
 			parms.rect = CellRect.SingleCell(loc);
-			parms.thingRot = value;
+			parms.thingRot = rot;
 			BaseGen.symbolStack.Push("thing", parms);
 		}
 
@@ -69,8 +69,8 @@ namespace Rimatomics
 			}
 			return CellFinder.TryFindRandomCellInsideWith(rect, (IntVec3 x) =>
 			{
-				CellRect rect2 = GenAdj.OccupiedRect(x, rot, mortarDef.size);
-				return Thing.InteractionCellWhenAt(mortarDef, x, rot, map).Standable(map) && rect2.FullyContainedWithin(rect) && edgeTouchCheck(rect2);
+				CellRect occupiedRect = GenAdj.OccupiedRect(x, rot, mortarDef.size);
+				return Thing.InteractionCellWhenAt(mortarDef, x, rot, map).Standable(map) && occupiedRect.FullyContainedWithin(rect) && edgeTouchCheck(occupiedRect);
 			}, out cell);
 		}
 	}
