@@ -15,11 +15,11 @@ namespace Rimatomics
 		public static void MakeFallout(int tile)
 		{
 			//Here's the sky raining on our parade
-			WorldObject_Fallout falloff = (WorldObject_Fallout)WorldObjectMaker.MakeWorldObject(DefDatabase<WorldObjectDef>.GetNamed("Fallout"));
-			falloff.Tile = tile;
-			falloff.conditionDef = DubDef.NuclearFalloutDef;
-			TileFinder.TryFindPassableTileWithTraversalDistance(tile, 1, 2, out falloff.destinationTile);
-			Find.WorldObjects.Add(falloff);
+			WorldObject_Fallout fallout = (WorldObject_Fallout)WorldObjectMaker.MakeWorldObject(DefDatabase<WorldObjectDef>.GetNamed("Fallout"));
+			fallout.Tile = tile;
+			fallout.conditionDef = DubDef.NuclearFalloutDef;
+			TileFinder.TryFindPassableTileWithTraversalDistance(tile, 1, 2, out fallout.destinationTile);
+			Find.WorldObjects.Add(fallout);
 		}
 		
 		public static bool HasProtection(Pawn pawn)
@@ -100,8 +100,8 @@ namespace Rimatomics
 		
 		public static void StripRoofs(Map map, IntVec3 Position)
 		{
-			IEnumerable<IntVec3> allCells = map.AllCells.Where((IntVec3 c) => c.GetRoof(map) == RoofDefOf.RoofConstructed);
-			foreach (IntVec3 item in allCells)
+			IEnumerable<IntVec3> roofedCells = map.AllCells.Where((IntVec3 c) => c.GetRoof(map) == RoofDefOf.RoofConstructed);
+			foreach (IntVec3 item in roofedCells)
 			{
 				map.roofGrid.SetRoof(item, null);
 			}
