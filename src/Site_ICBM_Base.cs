@@ -32,9 +32,9 @@ namespace Rimatomics
                 GenMissileWo(DubDef.ICBMfissionWorldDef, targetMap, 1);
             }
         }
-        public void GenMissileWo(WorldObjectDef type, Map map, int no)
+        public void GenMissileWo(WorldObjectDef type, Map map, int count)
         {
-            for (int i = 0; i < no; i++)
+            for (int i = 0; i < count; i++)
             {
                 IntVec3 targetCell = DropCellFinder.RandomDropSpot(map);
                 WorldObject_Missile wom = (WorldObject_Missile)WorldObjectMaker.MakeWorldObject(type);
